@@ -10,13 +10,14 @@ namespace ZENVOVIK
 		public MainCharacter linkedCharacter;
 
 		/// <summary>
-		/// Parks the marker at TOO_FAR_POSITION once the character is inactive or dead. Nothing
-		/// here moves it back.
+		/// Holds the marker 400 above the living, active character; parks it at TOO_FAR_POSITION
+		/// once the character is inactive or dead.
 		/// </summary>
 		private void Update()
 		{
 		    if (linkedCharacter.gameObject.activeSelf && !linkedCharacter.GetDied()) 
 			{
+				this.transform.position = linkedCharacter.transform.position + 400f * Vector3.up;
 			} 
 			else 
 			{
