@@ -76,9 +76,6 @@ namespace UnityEngine
 			return new Quaternion { angles = new Vector3 (x, y, z) };
 		}
 
-		/// <summary>
-		/// Each angle between 0 and 360.
-		/// </summary>
 		public Vector3 eulerAngles { get { return new Vector3 (Wrap (angles.x), Wrap (angles.y), Wrap (angles.z)); } }
 
 		private static float Wrap (float a)
@@ -98,9 +95,6 @@ namespace UnityEngine
 	{
 		private static System.Random random = new System.Random ();
 
-		/// <summary>
-		/// From min up to, but not including, max.
-		/// </summary>
 		public static int Range (int min, int max)
 		{
 			return random.Next (min, max);
