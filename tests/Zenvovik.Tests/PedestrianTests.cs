@@ -37,7 +37,8 @@ namespace Zenvovik.Tests
 			Add<CrowdGenerator> ("Crowd");
 			NewCityCrowd near = Pedestrian (Vector3.zero), far = Pedestrian (new Vector3 (-30f, 0f, 0f));
 			Car (cm, new Vector3 (5f, 0f, 0f), 0f);
-			Engine.Frame (1.9f);
+			Engine.Frame (0.1f);
+			Engine.Frame (1.7f);
 			Assert.NotEqual (NewCityCrowd.State.runScared, near.state);
 			Frames (2, 0.2f);
 			Assert.Equal (NewCityCrowd.State.runScared, near.state);
