@@ -50,5 +50,17 @@ namespace ZENVOVIK
 				}
 			}
 		}
+
+		/// <summary>
+		/// The marker goes with this object; Update makes a new one if it comes back.
+		/// </summary>
+		private void OnDisable()
+		{
+			if (objectIndicator) 
+			{
+				Destroy (objectIndicator);
+				objectIndicator = null;
+			}
+		}
 	}
 }

@@ -32,7 +32,7 @@ namespace Zenvovik.Tests
 		}
 
 		[Fact]
-		public void ObjectMarkerIsGreenOverANearObjectAndHeld25UnitsTowardAFarOne ()
+		public void ObjectMarkerIsGreenOverANearObjectHeld25UnitsTowardAFarOneAndGoneWhileItIsDisabled ()
 		{
 			City ();
 			MiniMap map = Add<MiniMap> ("MiniMap");
@@ -49,6 +49,11 @@ namespace Zenvovik.Tests
 			target.position = new Vector3 (100f, 0f, 0f);
 			Engine.Frame (0.1f);
 			Assert.Equal (new Vector3 (25f, 400f, 0f), marker.position);
+			target.gameObject.SetActive (false);
+			Assert.Null (GameObject.Find ("Marker(Clone)"));
+			target.gameObject.SetActive (true);
+			Frames (2, 0.1f);
+			Assert.NotNull (GameObject.Find ("Marker(Clone)"));
 		}
 
 		[Fact]
