@@ -323,7 +323,7 @@ namespace ZENVOVIK
 			if (weAreDied) 
 			{
 				// Temporal..
-				if (Input.GetKeyDown (KeyCode.R)) 
+				if (Debug.isDebugBuild && Input.GetKeyDown (KeyCode.R)) 
 				{
 					Resurrect (false, Vector3.zero);
 				}
@@ -369,7 +369,7 @@ namespace ZENVOVIK
 				return;
 			}
 
-			if (Input.GetKeyDown (KeyCode.K)) 
+			if (Debug.isDebugBuild && Input.GetKeyDown (KeyCode.K)) 
 			{
 				Die (this.transform.position + 2f*transform.forward, 40f, true, "KeyCode K");
 			}
@@ -458,6 +458,7 @@ namespace ZENVOVIK
 			}
 
 			counterBetweenStateChanges -= Time.deltaTime;
+			scaredCounter -= Time.deltaTime;
 			timeBetweenUpdates -= Time.deltaTime;
 
 			// Clamped at zero; ThereIsAVehicleNear tests for <= 0.

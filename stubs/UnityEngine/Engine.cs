@@ -28,6 +28,11 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		/// <summary>
+		/// True in the editor and in development builds; a player build, as here, leaves it false.
+		/// </summary>
+		public static bool isDebugBuild;
+
 		public static void Log (object message)
 		{
 			Console.WriteLine (message);

@@ -89,13 +89,22 @@ namespace Zenvovik.Tests
 		}
 
 		[Fact]
-		public void KeyKKillsAndKeyRResurrects ()
+		public void KeyKKillsAndKeyRResurrectsOnlyInADebugBuild ()
 		{
 			NewCityCrowd p = Pedestrian (Vector3.zero);
 			Engine.Frame (0.1f);
 			Engine.PressKey (KeyCode.K);
 			Frames (2, 0.1f);
+			Assert.False (Dead (p));
+			Debug.isDebugBuild = true;
+			Engine.PressKey (KeyCode.K);
+			Frames (2, 0.1f);
 			Assert.True (Dead (p));
+			Debug.isDebugBuild = false;
+			Engine.PressKey (KeyCode.R);
+			Engine.Frame (0.1f);
+			Assert.True (Dead (p));
+			Debug.isDebugBuild = true;
 			Engine.PressKey (KeyCode.R);
 			Engine.Frame (0.1f);
 			Assert.False (Dead (p));

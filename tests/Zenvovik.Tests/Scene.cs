@@ -20,6 +20,7 @@ namespace Zenvovik.Tests
 		protected Scene ()
 		{
 			Engine.Clear ();
+			Debug.isDebugBuild = false;
 			foreach (FieldInfo f in typeof (MiniMap).Assembly.GetTypes ().SelectMany (t => t.GetFields (BindingFlags.Public | BindingFlags.Static)).Where (f => f.FieldType == f.DeclaringType && !f.IsLiteral))
 			{
 				f.SetValue (null, null);
