@@ -58,5 +58,13 @@ namespace ZENVOVIK
 			counter -= Time.deltaTime;
 
 		}
+
+		private void OnDestroy()
+		{
+			if (rtt) 
+			{
+				rtt.Release ();
+			}
+		}
 	}
 }

@@ -161,6 +161,13 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
+
+		/// <summary>
+		/// Frees the texture's video memory; nothing is drawn here, so there is none to free.
+		/// </summary>
+		public void Release ()
+		{
+		}
 	}
 
 	public class Camera : Behaviour
