@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using VehicleBehaviour;
 using DATG.OneClickCarCreator;
 
 namespace ZENVOVIK
