@@ -20,10 +20,6 @@ namespace ZENVOVIK
 		private RawImage image;
 
 
-		public RTTManager()
-		{
-		}
-
 		public void Start () 
 		{
 			image = this.gameObject.GetComponent<RawImage>();
