@@ -31,22 +31,22 @@ namespace ZENVOVIK
 				// Created on first use and again if destroyed.
 				if(playerIndicator == null)
 				{
-					playerIndicator = (GameObject)Instantiate (GenericMiniMapArrowWithFogPrefab);
+					playerIndicator = Instantiate (GenericMiniMapArrowWithFogPrefab);
 
 					GameObject o = BasicFunctions.CreateContainerIfNotExists ("_MAIN_PLAYER_INDICATORS");
 					playerIndicator.transform.parent = o.transform;
 				}	
 				// The arrow sits at height 300, with yaw following the car offset by 180°.
 				playerIndicator.transform.position = new Vector3 (actualCar.position.x, 300f, actualCar.position.z);
-				playerIndicator.transform.rotation = Quaternion.Euler (0f, -180f + actualCar.transform.eulerAngles.y, 0f);
+				playerIndicator.transform.rotation = Quaternion.Euler (0f, -180f + actualCar.eulerAngles.y, 0f);
 
-				Vector3 nposition = MiniMapCamera.transform.position;
+				Vector3 nposition = MiniMapCamera.position;
 				nposition.x = actualCar.position.x;
 				nposition.z = actualCar.position.z;
-				MiniMapCamera.transform.position = nposition;
+				MiniMapCamera.position = nposition;
 				// Pitch 90 looks straight down; yaw follows the car, so the map turns with the
 				// heading. Camera height is kept.
-				MiniMapCamera.transform.rotation = Quaternion.Euler (90f, actualCar.transform.eulerAngles.y, 0f);
+				MiniMapCamera.rotation = Quaternion.Euler (90f, actualCar.eulerAngles.y, 0f);
 			}
 		}
 		#endregion

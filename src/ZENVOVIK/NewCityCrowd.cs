@@ -177,7 +177,7 @@ namespace ZENVOVIK
 					} 
 					else 
 					{
-						GenericVehicleController cont = DATG.OneClickCarCreator.BasicFunctions.GetParentVehicleController (col.transform);
+						GenericVehicleController cont = BasicFunctions.GetParentVehicleController (col.transform);
 						if (cont) 
 						{
 							// Only vehicles above 6 in CurrentSpeed kill. Messages and score apply
@@ -290,7 +290,7 @@ namespace ZENVOVIK
 		}
 
 
-		public void ThereIsAVehicleNear(DATG.OneClickCarCreator.GenericVehicleController carController)
+		public void ThereIsAVehicleNear(GenericVehicleController carController)
 		{
 			if (!weAreDied) 
 			{

@@ -40,7 +40,7 @@ namespace ZENVOVIK
 			{	
 				for (int i = 0; i < weaponList.Count; i++) 
 				{
-					weaponList [i].gameObject.SetActive (i == enabledIndex);
+					weaponList [i].SetActive (i == enabledIndex);
 				}
 			}
 		}
@@ -64,7 +64,7 @@ namespace ZENVOVIK
 
 		private void Update()
 		{
-			if (DATG.OneClickCarCreator.CrossPlatformInputManager.ButtonExists ("UnlockCar") && DATG.OneClickCarCreator.CrossPlatformInputManager.GetButton ("UnlockCar")) 
+			if (CrossPlatformInputManager.ButtonExists ("UnlockCar") && CrossPlatformInputManager.GetButton ("UnlockCar")) 
 			{
 				Debug.Log ("UnlockWeapon: " + enabledIndex);
 				if (WeaponManager.WEAPON_MANAGER) 
