@@ -13,9 +13,9 @@ namespace ZENVOVIK
 		private CartoonScoreBoard2D ControlValue;
 		private CartoonScoreBoard2D ResistanceValue;
 		private GameObject BackButton;
-		private GameObject LockedCar;
+		private GameObject LockedWeapon;
 		private CartoonScoreBoard2D ActualTotalCash;
-		private CartoonScoreBoard2D ActualCarPrice;
+		private CartoonScoreBoard2D ActualWeaponPrice;
 		private GameObject UnlockButton;
 		private Vector3 UnlockButtonPosition = Vector3.zero;
 
@@ -35,10 +35,10 @@ namespace ZENVOVIK
 			BackButton.SetActive (false);
 
 			ActualTotalCash = BasicFunctions.GetTransformInChildsByName (this.transform, "ActualTotalCash").GetComponent<CartoonScoreBoard2D>();
-			ActualCarPrice = BasicFunctions.GetTransformInChildsByName (this.transform, "ActualCarPrice").GetComponent<CartoonScoreBoard2D>();
+			ActualWeaponPrice = BasicFunctions.GetTransformInChildsByName (this.transform, "ActualCarPrice").GetComponent<CartoonScoreBoard2D>();
 
-			LockedCar = BasicFunctions.GetTransformInChildsByName (this.transform, "LockedCar").gameObject;
-			LockedCar.SetActive (false);
+			LockedWeapon = BasicFunctions.GetTransformInChildsByName (this.transform, "LockedCar").gameObject;
+			LockedWeapon.SetActive (false);
 
 			UnlockButton = BasicFunctions.GetTransformInChildsByName (this.transform, "UnlockButton").gameObject;
 			// Remembered so the button can return after being parked at TOO_FAR_POSITION.
@@ -56,13 +56,13 @@ namespace ZENVOVIK
 			if (WeaponManager.WEAPON_MANAGER && WeaponSelectionManager.WEAPON_SELECTION_MANAGER) 
 			{
 				bool weAreLocked = WeaponManager.WEAPON_MANAGER.GetActualWeaponLockedByIndex (WeaponSelectionManager.WEAPON_SELECTION_MANAGER.enabledIndex);
-				LockedCar.SetActive (weAreLocked);
+				LockedWeapon.SetActive (weAreLocked);
 
 				ActualTotalCash.SetText ("ERROR");
 				ActualTotalCash.SetText("Killing pts " + ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash.ToString());
-				ActualCarPrice.SetText ( WeaponManager.WEAPON_MANAGER.GetActualWeaponPriceByIndex (WeaponSelectionManager.WEAPON_SELECTION_MANAGER.enabledIndex).ToString());
+				ActualWeaponPrice.SetText ( WeaponManager.WEAPON_MANAGER.GetActualWeaponPriceByIndex (WeaponSelectionManager.WEAPON_SELECTION_MANAGER.enabledIndex).ToString());
 				// The price is shown only while the weapon is locked.
-				ActualCarPrice.gameObject.SetActive (WeaponManager.WEAPON_MANAGER.GetActualWeaponLockedByIndex (WeaponSelectionManager.WEAPON_SELECTION_MANAGER.enabledIndex));
+				ActualWeaponPrice.gameObject.SetActive (WeaponManager.WEAPON_MANAGER.GetActualWeaponLockedByIndex (WeaponSelectionManager.WEAPON_SELECTION_MANAGER.enabledIndex));
 
 
 				// The unlock button is moved away rather than deactivated, so it stays active.
