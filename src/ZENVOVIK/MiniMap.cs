@@ -33,8 +33,7 @@ namespace ZENVOVIK
 				{
 					playerIndicator = Instantiate (GenericMiniMapArrowWithFogPrefab);
 
-					GameObject o = BasicFunctions.CreateContainerIfNotExists ("_MAIN_PLAYER_INDICATORS");
-					playerIndicator.transform.parent = o.transform;
+					playerIndicator.transform.parent = BasicFunctions.CreateContainerIfNotExists ("_MAIN_PLAYER_INDICATORS").transform;
 				}	
 				// The arrow sits at height 300, with yaw following the car offset by 180°.
 				playerIndicator.transform.position = new Vector3 (actualCar.position.x, 300f, actualCar.position.z);

@@ -214,9 +214,7 @@ namespace ZENVOVIK
 
 					if (showMessages) 
 					{										
-						int r = UnityEngine.Random.Range (0, 4);
-
-						switch (r) 
+						switch (UnityEngine.Random.Range (0, 4)) 
 						{
 							case 0:
 								InGameHudManagerExtended.INGAME_HUD_MANAGER_EXTENDED.ShowNewRaceInformation ("That was amazing...", 2f);

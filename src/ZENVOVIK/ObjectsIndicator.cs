@@ -21,8 +21,7 @@ namespace ZENVOVIK
 				{
 					objectIndicator = Instantiate (MiniMap.MINI_MAP.GenericMiniMapArrowForEnemiesPrefab);
 
-					GameObject o = BasicFunctions.CreateContainerIfNotExists ("_AI_INDICATORS");
-					objectIndicator.transform.parent = o.transform;
+					objectIndicator.transform.parent = BasicFunctions.CreateContainerIfNotExists ("_AI_INDICATORS").transform;
 
 					objectIndicator.GetComponent<Renderer> ().material.color = Color.green;
 				} 
